@@ -12,8 +12,7 @@ namespace NorveVia.Kpm.UI.Viewer.Tests;
 
 public class ViewerTests
 {
-    // App on the child channel, the main application on the parent one.
-    private sealed class Recorder(Guid id) : IViewerFacade, IMessageHandler
+    private sealed class ViewerAndProduct(Guid id) : IViewerFacade, IMessageHandler
     {
         public readonly List<object> Calls = [];
         public byte[]? Data;
@@ -35,7 +34,7 @@ public class ViewerTests
     public void ChildHostServesTheFacadeAndReachesTheParent()
     {
         var (channel, id) = ($"viewer-test{Environment.ProcessId}", Guid.NewGuid());
-        var recorder = new Recorder(id);
+        var recorder = new ViewerAndProduct(id);
         MessageServer.Start(channel + "p", recorder);
         var host = ChildProcessHost.Start(new(channel, channel + "p"), new ProductMessageHandler(recorder), "viewer_test");
         var product = new ProductFacadeProxy(host.MessageClient!);

@@ -21,7 +21,7 @@ public sealed class ViewerViewLauncher : IViewerViewLauncher
     {
         var window = new Window { Title = parameters.Name, Content = CreateContent(productFacade.GetDocumentData(parameters.DocumentId)) };
 
-        // Raised on the channel's thread: the data is fetched there, the content is set on the window's thread.
+        // Raised on the channel's thread: fetch there, set the content on the window's thread.
         EventHandler<DocumentDownloadedEventArgs> onDownloaded = (_, e) =>
         {
             if (e.DocumentId != parameters.DocumentId) return;
