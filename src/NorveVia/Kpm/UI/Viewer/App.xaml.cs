@@ -65,7 +65,7 @@ public partial class App: Application, IViewerFacade, IDocumentViewerEvents
 
         // Runs synchronously on the UI thread, so the remote caller does not return until the
         // window has been shown or the launch has failed.
-        Executers.ExecuteInUiThreadSync((Action)(() => _viewLauncher.ShowFileSystemDocument(_productFacade, parameters)), DispatcherPriority.Normal);
+        Executers.ExecuteInUiThreadSync(() => _viewLauncher.ShowFileSystemDocument(_productFacade, parameters), DispatcherPriority.Normal);
     }
 
     void IViewerFacade.ShowDocument(DatabaseDocumentViewerParams parameters)
@@ -75,7 +75,7 @@ public partial class App: Application, IViewerFacade, IDocumentViewerEvents
 
         // Passes this App as the events source so the database document view can subscribe to
         // DocumentDownloaded.
-        Executers.ExecuteInUiThreadSync((Action)(() => _viewLauncher.ShowDatabaseDocument(_productFacade, this, parameters)), DispatcherPriority.Normal);
+        Executers.ExecuteInUiThreadSync(() => _viewLauncher.ShowDatabaseDocument(_productFacade, this, parameters), DispatcherPriority.Normal);
     }
 
     void IViewerFacade.NotifyDocumentDataDownloaded(System.Guid guid)
