@@ -78,7 +78,7 @@ public partial class App: Application, IViewerFacade, IDocumentViewerEvents
         Executers.ExecuteInUiThreadSync(() => _viewLauncher.ShowDatabaseDocument(_productFacade, this, parameters), DispatcherPriority.Normal);
     }
 
-    void IViewerFacade.NotifyDocumentDataDownloaded(System.Guid guid)
+    void IViewerFacade.NotifyDocumentDataDownloaded(Guid guid)
     {
         Trace.TraceInformation($"{nameof(IViewerFacade)}.{nameof(IViewerFacade.NotifyDocumentDataDownloaded)}");
         // Raised on the calling thread, not marshalled to the UI thread; handlers must dispatch UI
@@ -93,7 +93,7 @@ public partial class App: Application, IViewerFacade, IDocumentViewerEvents
     /// <summary>
     /// Occurs when the data of a document has been downloaded.
     /// </summary>
-    public event System.EventHandler<DocumentDownloadedEventArgs>? DocumentDownloaded;
+    public event EventHandler<DocumentDownloadedEventArgs>? DocumentDownloaded;
 
     private void OnStartup(object sender, StartupEventArgs e)
     {
