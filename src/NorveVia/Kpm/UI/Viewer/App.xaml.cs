@@ -156,8 +156,8 @@ public partial class App: Application, IViewerFacade, IDocumentViewerEvents
             executablePath: executablePath,
             isBeta: environment.IsBeta,
             isProductTheme: true,
-            environment.Theme,
-            false));
+            theme: environment.Theme,
+            isHighContrast: false));
     }
 
     /// <summary>
